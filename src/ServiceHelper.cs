@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Configuration.Install;
+using Comet.ServiceUtils.Constants;
 
 namespace Comet.ServiceUtils
 {
@@ -13,7 +14,7 @@ namespace Comet.ServiceUtils
         public static void InstallUninstallService(string imagePath, string[] args, Action afterInstall, Action afterUninstall)
         {
             string joinedArgs = String.Concat(args);
-            if (joinedArgs.Equals("--install") || joinedArgs.Equals("-install") || joinedArgs.Equals("-i") || joinedArgs.Equals("/i"))
+            if (joinedArgs.Equals(StrConst.FixInstallParam1) || joinedArgs.Equals(StrConst.FixInstallParam2) || joinedArgs.Equals(StrConst.FixInstallParam3) || joinedArgs.Equals(StrConst.FixInstallParam4))
             {
                 // Runs the installers in the assembly at imagePath; failures are thrown by
                 // InstallHelper and afterInstall is then skipped.
@@ -25,9 +26,9 @@ namespace Comet.ServiceUtils
                 }
             }
 
-            else if (joinedArgs.Equals("--uninstall") || joinedArgs.Equals("-uninstall") || joinedArgs.Equals("-u") || joinedArgs.Equals("/u"))
+            else if (joinedArgs.Equals(StrConst.FixUninstallParam1) || joinedArgs.Equals(StrConst.FixUninstallParam2) || joinedArgs.Equals(StrConst.FixUninstallParam3) || joinedArgs.Equals(StrConst.FixUninstallParam4))
             {
-                ManagedInstallerClass.InstallHelper(new string[] { "/u", imagePath });
+                ManagedInstallerClass.InstallHelper(new string[] { StrConst.FixUninstallParam, imagePath });
 
                 if (afterUninstall != null)
                 {
@@ -45,7 +46,7 @@ namespace Comet.ServiceUtils
         public static void CreateDeleteEventLog(string[] args, Action createEventLog, Action deleteEventLog)
         {
             string joinedArgs = String.Concat(args);
-            if (joinedArgs.Equals("--createEventLog") || joinedArgs.Equals("-createEventLog") || joinedArgs.Equals("-cel") || joinedArgs.Equals("/cel"))
+            if (joinedArgs.Equals(StrConst.FixCreateEventLogParam1) || joinedArgs.Equals(StrConst.FixCreateEventLogParam2) || joinedArgs.Equals(StrConst.FixCreateEventLogParam3) || joinedArgs.Equals(StrConst.FixCreateEventLogParam4))
             {
                 if (createEventLog != null)
                 {
@@ -53,7 +54,7 @@ namespace Comet.ServiceUtils
                 }
             }
 
-            else if (joinedArgs.Equals("--deleteEventLog") || joinedArgs.Equals("-deleteEventLog") || joinedArgs.Equals("-del") || joinedArgs.Equals("/del"))
+            else if (joinedArgs.Equals(StrConst.FixDeleteEventLogParam1) || joinedArgs.Equals(StrConst.FixDeleteEventLogParam2) || joinedArgs.Equals(StrConst.FixDeleteEventLogParam3) || joinedArgs.Equals(StrConst.FixDeleteEventLogParam4))
             {
                 if (deleteEventLog != null)
                 {
