@@ -85,7 +85,7 @@ namespace Comet.ServiceUtils
         {
 
             // first map our LogTypeEnum values to the EventLogEntryType enum used by Windows Event Log
-            EventLogEntryType EventLogEntryType;
+            EventLogEntryType entryType;
             // Every LogTypeEnum value falls into one of three Windows entry types. Info, verbose
             // and debug types become Information, so only the event id tells them apart.
             switch (type)
@@ -105,17 +105,17 @@ namespace Comet.ServiceUtils
                 case LogTypeEnum.Debug8:
                 case LogTypeEnum.Debug9:
                 case LogTypeEnum.CommSvcStartOpVerbose:
-                    EventLogEntryType = EventLogEntryType.Information;
+                    entryType = EventLogEntryType.Information;
                     break;
 
                 case LogTypeEnum.Warning:
                 case LogTypeEnum.WarningVerbose:
-                    EventLogEntryType = EventLogEntryType.Warning;
+                    entryType = EventLogEntryType.Warning;
                     break;
 
                 case LogTypeEnum.Error:
                 case LogTypeEnum.ErrorVerbose:
-                    EventLogEntryType = EventLogEntryType.Error;
+                    entryType = EventLogEntryType.Error;
                     break;
 
                 default:
@@ -137,7 +137,7 @@ namespace Comet.ServiceUtils
 
             // The text becomes "<TypeName>:", then a newline, then the message. Writing requires
             // the source to be registered or creatable by the running account.
-            eventLog.WriteEntry(type.ToString() + StrConst.FixColon + Environment.NewLine + msg, EventLogEntryType, LOGTYPEENUM_EVENTID_REFS[type]);
+            eventLog.WriteEntry(type.ToString() + StrConst.FixColon + Environment.NewLine + msg, entryType, LOGTYPEENUM_EVENTID_REFS[type]);
         }
         #endregion
 
