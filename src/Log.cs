@@ -238,10 +238,6 @@ namespace Comet.ServiceUtils
             StringBuilder sb = new StringBuilder();
 
 
-            // Date time format with ms resolution
-            string dateTimeFormatString = StrConst.FixDateFormat;
-
-
             // Convert message to lines - remove empty
             string[] lines = msg.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             // RemoveEmptyEntries drops only zero-length lines; lines made of spaces remain and are
@@ -267,7 +263,7 @@ namespace Comet.ServiceUtils
 
 
             // Get first line and format it so it get a datetime string as a prefix
-            string dateTimeString = DateTime.Now.ToString(dateTimeFormatString).PadRight(23);
+            string dateTimeString = DateTime.Now.ToString(StrConst.FixDateFormat).PadRight(23);
             string logTypeString = type.ToString().PadRight(13);
             sb.AppendLine(string.Format(StrConst.FmtBuildDate1, dateTimeString, logTypeString, lines[index]));
 
