@@ -41,18 +41,17 @@ namespace Comet.ServiceUtils
             {
 
 
-                if (loggerCfg is EventLogLoggerCfg)
+                if (loggerCfg is EventLogLoggerCfg eventLogLoggerCfg)
                 {
-                    EventLogLoggerCfg p = (EventLogLoggerCfg)loggerCfg;
                     // An explicit source must be given when the default one is not used; an empty
                     // source stops the whole setup with an exception partway, after the loggers
                     // have been cleared.
-                    if ((p.UseDefaultSource == false) && (p.Source == StrConst.FixEmpty))
+                    if ((eventLogLoggerCfg.UseDefaultSource == false) && (eventLogLoggerCfg.Source == StrConst.FixEmpty))
                     {
                         throw new System.InvalidOperationException(StrConst.FixExceptionReadingLogConfig);
                     }
 
-                    if (p.UseDefaultSource)
+                    if (eventLogLoggerCfg.UseDefaultSource)
                     { // then
                         log.AddLogger(
                              new EventLogLogger(
@@ -64,18 +63,17 @@ namespace Comet.ServiceUtils
                     {
                         log.AddLogger(
                                 new EventLogLogger(
-                                EventLogHelper.CreateEventLogForSource(p.Source)));
+                                EventLogHelper.CreateEventLogForSource(eventLogLoggerCfg.Source)));
                     }
                 }
 
 
-                else if (loggerCfg is FileLoggerCfg)
+                else if (loggerCfg is FileLoggerCfg fileLoggerCfg)
                 {
-                    FileLoggerCfg p = (FileLoggerCfg)loggerCfg;
 
 
                     // Expand file name
-                    string fileName = p.Filename;
+                    string fileName = fileLoggerCfg.Filename;
                     // Replaces placeholder tokens such as %CommonApplicationData% with real folder
                     // paths. The match is case sensitive, and any other %...% text is left as
                     // written.
@@ -96,7 +94,7 @@ namespace Comet.ServiceUtils
 
 
                     // Erase existing if so configured 
-                    if (p.EraseExistingOnServiceStart)
+                    if (fileLoggerCfg.EraseExistingOnServiceStart)
                     {
                         // The delete runs after the logger is added; this is harmless because
                         // FileLogger opens the file only when it writes.
