@@ -26,7 +26,7 @@ namespace Comet.ServiceUtils.EventHandlers
     }
 
 
-    // Event memeber declaration must match below delegate
+    // Event member declaration must match below delegate
     public delegate void LogMessageEventHandler(object sender, LogMessageEventArgs e);
     #endregion
 }
